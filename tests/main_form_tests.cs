@@ -20,6 +20,19 @@ namespace Terraria_ServerSaver.Tests
             find<System.Windows.Forms.TextBox>(parent, text_box).Text = text;
         }
 
+        // Clicks the button, closes the message box that it shows, and returns the box's title.
+        private static string message_box_title(main_form form, string button)
+        {
+            string title = null;
+            on_modal(box =>
+            {
+                title = box.Text;
+                box.DialogResult = System.Windows.Forms.DialogResult.OK;
+            });
+            click(form, button);
+            return title;
+        }
+
         [Xunit.Fact]
         public void Start_shows_the_version_in_the_title_and_both_tabs()
         {
@@ -117,16 +130,7 @@ namespace Terraria_ServerSaver.Tests
         [Xunit.Fact]
         public void Join_without_a_selection_warns()
         {
-            main_form form = open_main_form();
-            string warning = null;
-            on_modal(box =>
-            {
-                warning = box.Text;
-                box.DialogResult = System.Windows.Forms.DialogResult.OK;
-            });
-            click(form, "join_btn");
-
-            Xunit.Assert.Equal("Select an entry to launch", warning);
+            Xunit.Assert.Equal("Select an entry to launch", message_box_title(open_main_form(), "join_btn"));
         }
 
         [Xunit.Fact]
@@ -230,30 +234,14 @@ namespace Terraria_ServerSaver.Tests
             main_form form = with_saved_server(open_main_form());
             find<System.Windows.Forms.RadioButton>(form, "launchdirect_rb").Checked = true;
             type(form, "terrariaexepath_tb", "/no/such/Terraria.exe");
-            string warning = null;
-            on_modal(box =>
-            {
-                warning = box.Text;
-                box.DialogResult = System.Windows.Forms.DialogResult.OK;
-            });
-            click(form, "join_btn");
 
-            Xunit.Assert.Equal("Error launching Terraria.exe", warning);
+            Xunit.Assert.Equal("Error launching Terraria.exe", message_box_title(form, "join_btn"));
         }
 
         [Xunit.Fact]
         public void About_shows_the_about_box()
         {
-            main_form form = open_main_form();
-            string title = null;
-            on_modal(box =>
-            {
-                title = box.Text;
-                box.DialogResult = System.Windows.Forms.DialogResult.OK;
-            });
-            click(form, "about_btn");
-
-            Xunit.Assert.Equal("About Terraria ServerSaver", title);
+            Xunit.Assert.Equal("About Terraria ServerSaver", message_box_title(open_main_form(), "about_btn"));
         }
     }
 }

@@ -39,15 +39,21 @@ namespace Terraria_ServerSaver.Tests
             Xunit.Assert.True(loader.UpdateEntries());
         }
 
+        // Opens the main window while the good list is served, and waits for the download to end.
+        private main_form open_with_downloaded_list()
+        {
+            using (new list_site(good_list))
+            {
+                main_form form = open_main_form();
+                Xunit.Assert.True(wait_for(() => status(form) != "Retrieving servers list..."));
+                return form;
+            }
+        }
+
         [Xunit.Fact]
         public void Finder_lists_the_downloaded_servers_and_adds_the_selected_one_to_saved()
         {
-            main_form form;
-            using (new list_site(good_list))
-            {
-                form = open_main_form();
-                Xunit.Assert.True(wait_for(() => status(form) != "Retrieving servers list..."));
-            }
+            main_form form = open_with_downloaded_list();
             Xunit.Assert.Equal("Server list downloaded successfully, 2 servers retrieved.", status(form));
             System.Windows.Forms.ListView found = find<System.Windows.Forms.ListView>(form, "terrarianetservers_lv");
             Xunit.Assert.Equal(new[] { "Alpha", "Beta" }, new[] { found.Items[0].Text, found.Items[1].Text });
@@ -66,12 +72,7 @@ namespace Terraria_ServerSaver.Tests
         [Xunit.Fact]
         public void Hovering_a_url_shows_the_hand_and_a_description_its_lines()
         {
-            main_form form;
-            using (new list_site(good_list))
-            {
-                form = open_main_form();
-                Xunit.Assert.True(wait_for(() => status(form) != "Retrieving servers list..."));
-            }
+            main_form form = open_with_downloaded_list();
             form.Width = 900;
             find<System.Windows.Forms.TabControl>(form, "tabControl1").SelectedIndex = 1;
             System.Windows.Forms.ListView found = find<System.Windows.Forms.ListView>(form, "terrarianetservers_lv");
