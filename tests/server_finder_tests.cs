@@ -9,20 +9,6 @@ namespace Terraria_ServerSaver.Tests
             "<players>0/8</players><url></url><description></description></server></servers>";
 
         [Xunit.Fact]
-        public void UpdateEntries_reads_every_server_of_a_good_list()
-        {
-            ServerLoader loader = new ServerLoader(null);
-            using (new list_site(good_list))
-                Xunit.Assert.False(loader.UpdateEntries());
-
-            Xunit.Assert.Equal(2, loader.ServersFound);
-            xml_entry alpha = loader.entries[0];
-            Xunit.Assert.Equal(new[] { "Alpha", "alpha.example.org", "7777", "Yes", "2/8", "http://alpha.example.org/", "Line one<br>line two" },
-                new[] { alpha.name, alpha.address, alpha.port, alpha.online, alpha.players, alpha.url, alpha.description });
-            Xunit.Assert.Equal("Beta", loader.entries[1].name);
-        }
-
-        [Xunit.Fact]
         public void UpdateEntries_reports_a_missing_or_broken_list_without_throwing()
         {
             ServerLoader loader = new ServerLoader(null);
@@ -56,7 +42,11 @@ namespace Terraria_ServerSaver.Tests
             main_form form = open_with_downloaded_list();
             Xunit.Assert.Equal("Server list downloaded successfully, 2 servers retrieved.", status(form));
             System.Windows.Forms.ListView found = find<System.Windows.Forms.ListView>(form, "terrarianetservers_lv");
-            Xunit.Assert.Equal(new[] { "Alpha", "Beta" }, new[] { found.Items[0].Text, found.Items[1].Text });
+            Xunit.Assert.Equal(2, found.Items.Count);
+            string[] alpha = new string[7];
+            for (int field = 0; field < 7; field++)
+                alpha[field] = found.Items[0].SubItems[field].Text;
+            Xunit.Assert.Equal(new[] { "Alpha", "alpha.example.org", "7777", "Yes", "2/8", "http://alpha.example.org/", "Line one<br>line two" }, alpha);
 
             find<System.Windows.Forms.TabControl>(form, "tabControl1").SelectedIndex = 1;
             found.Items[1].Selected = true;
