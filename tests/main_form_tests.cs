@@ -10,11 +10,6 @@ namespace Terraria_ServerSaver.Tests
             return form;
         }
 
-        private static void click(System.Windows.Forms.Control parent, string button)
-        {
-            find<System.Windows.Forms.Button>(parent, button).PerformClick();
-        }
-
         private static void type(System.Windows.Forms.Control parent, string text_box, string text)
         {
             find<System.Windows.Forms.TextBox>(parent, text_box).Text = text;

@@ -50,11 +50,11 @@ namespace Terraria_ServerSaver.Tests
 
             find<System.Windows.Forms.TabControl>(form, "tabControl1").SelectedIndex = 1;
             found.Items[1].Selected = true;
-            find<System.Windows.Forms.Button>(form, "addtosaved_btn").PerformClick();
+            click(form, "addtosaved_btn");
             Xunit.Assert.Equal(new[] { "Beta (beta.example.org:7778)" }, saved_labels(form));
 
             find<System.Windows.Forms.TabControl>(form, "tabControl1").SelectedIndex = 1;
-            find<System.Windows.Forms.Button>(form, "refresh_btn").PerformClick();
+            click(form, "refresh_btn");
             Xunit.Assert.True(wait_for(() => status(form) != "Retrieving servers list..."));
             Xunit.Assert.Equal("There were errors trying to download the servers list, 0 servers retrieved.", status(form));
         }

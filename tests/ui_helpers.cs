@@ -31,6 +31,11 @@ namespace Terraria_ServerSaver.Tests
             return (T)parent.Controls.Find(name, true)[0];
         }
 
+        protected static void click(System.Windows.Forms.Control parent, string button)
+        {
+            find<System.Windows.Forms.Button>(parent, button).PerformClick();
+        }
+
         protected static string status(main_form form)
         {
             return find<System.Windows.Forms.StatusStrip>(form, "statusStrip").Items[0].Text;
