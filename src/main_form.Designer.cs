@@ -505,9 +505,10 @@ namespace Terraria_ServerSaver
             if (!System.IO.Directory.Exists(save_path))
                 System.IO.Directory.CreateDirectory(save_path);
 
+            System.IO.FileStream s = null;
             try
             {
-                System.IO.FileStream s = new System.IO.FileStream(save_path + "\\" + savefile_name, System.IO.FileMode.Open);
+                s = new System.IO.FileStream(save_path + "\\" + savefile_name, System.IO.FileMode.Open);
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter f = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
                 save_entries sv = (save_entries)f.Deserialize(s);
                 s.Close();
@@ -531,7 +532,17 @@ namespace Terraria_ServerSaver
 
                 UpdateServerList();
             }
-            catch { }
+            catch
+            {
+                if (s != null)
+                {
+                    s.Close();
+                    System.IO.File.Copy(save_path + "\\" + savefile_name, save_path + "\\" + savefile_name + ".bak", true);
+                    System.Windows.Forms.MessageBox.Show("The settings file couldn't be read, so the saved servers list starts empty.\n" +
+                        "A copy of the file was kept as " + savefile_name + ".bak.", "Error reading settings", System.Windows.Forms.MessageBoxButtons.OK,
+                        System.Windows.Forms.MessageBoxIcon.Exclamation);
+                }
+            }
 
             server_xml_list = new ServerLoader(this);
             StartXmlThread();
@@ -629,14 +640,17 @@ namespace Terraria_ServerSaver
         {
             if (savedservers_lb.SelectedItems.Count > 0)
             {
-                string parameters = "-join " + servers_list[savedservers_lb.SelectedIndex].Address + " -port " + servers_list[savedservers_lb.SelectedIndex].Port + " -pass " + servers_list[savedservers_lb.SelectedIndex].Password;
+                string parameters = "-join " + QuoteArgument(servers_list[savedservers_lb.SelectedIndex].Address) + " -port " + servers_list[savedservers_lb.SelectedIndex].Port + " -pass " + QuoteArgument(servers_list[savedservers_lb.SelectedIndex].Password);
 
                 if (launchsteam_rb.Checked)
                 {
                     string steam_exe;
                     Microsoft.Win32.RegistryKey regKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\Valve\Steam");
                     if (regKey != null)
-                        steam_exe = regKey.GetValue("SteamExe").ToString();
+                    {
+                        steam_exe = System.Convert.ToString(regKey.GetValue("SteamExe"));
+                        regKey.Close();
+                    }
                     else
                     {
                         statusLabel1.Text = "Error launching Steam.exe.";
@@ -684,6 +698,13 @@ namespace Terraria_ServerSaver
                     " click the \"Join game!\" button.", "Select an entry to launch", System.Windows.Forms.MessageBoxButtons.OK,
                     System.Windows.Forms.MessageBoxIcon.Exclamation);
             }
+        }
+
+        // Quotes one command-line argument, so that the started program reads it whole, as it was typed.
+        private static string QuoteArgument(string argument)
+        {
+            string escaped = System.Text.RegularExpressions.Regex.Replace(argument, "(\\\\*)\"", "$1$1\\\"");
+            return "\"" + System.Text.RegularExpressions.Regex.Replace(escaped, "(\\\\+)$", "$1$1") + "\"";
         }
 
         private void StartXmlThread()

@@ -203,13 +203,16 @@ namespace Terraria_ServerSaver.Tests
             {
                 main_form form = with_saved_server(open_main_form());
                 Xunit.Assert.Equal("steam -applaunch 105600 -join home.example.org -port 7777 -pass secret\n", join_and_read_log(form));
+
+                steam_key.DeleteValue("SteamExe");
+                Xunit.Assert.Equal("Error launching Steam.exe", message_box_title(form, "join_btn"));
             }
             finally
             {
                 if (registered != null)
                     steam_key.SetValue("SteamExe", registered);
                 else
-                    steam_key.DeleteValue("SteamExe");
+                    steam_key.DeleteValue("SteamExe", false);
             }
         }
 
