@@ -804,11 +804,11 @@ namespace Terraria_ServerSaver
                     if (clicked_subitem.Tag.ToString() == "URL")
                     {
                         this.Cursor = System.Windows.Forms.Cursors.Hand;
-                        statusLabel1.Text = "Open '" + clicked_subitem.Text.ToString() + "' in browser.";
+                        statusLabel1.Text = "Open '" + clicked_subitem.Text + "' in browser.";
                     }
                     else if (clicked_subitem.Tag.ToString() == "Description")
                     {
-                        string tooltip = clicked_subitem.Text.ToString();
+                        string tooltip = clicked_subitem.Text;
                         tooltip = tooltip.Replace("<br>", "\n");
                         if (toolTip1.GetToolTip(terrarianetservers_lv) != tooltip)
                             toolTip1.SetToolTip(terrarianetservers_lv, tooltip);
@@ -834,7 +834,7 @@ namespace Terraria_ServerSaver
                 if (clicked_subitem.ForeColor == System.Drawing.Color.Blue)
                 {
                     System.Uri web_uri;
-                    if (TryGetWebUri(clicked_subitem.Text.ToString(), out web_uri))
+                    if (TryGetWebUri(clicked_subitem.Text, out web_uri))
                         System.Diagnostics.Process.Start(web_uri.AbsoluteUri);
                 }
         }
