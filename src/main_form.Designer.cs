@@ -795,20 +795,20 @@ namespace Terraria_ServerSaver
 
         private void terrarianetservers_lv_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            System.Windows.Forms.ListViewItem.ListViewSubItem clicked_subitem;
-            clicked_subitem = terrarianetservers_lv.HitTest(terrarianetservers_lv.PointToClient(System.Windows.Forms.Cursor.Position)).SubItem;
-            if (clicked_subitem != null)
+            System.Windows.Forms.ListViewItem.ListViewSubItem hovered_subitem;
+            hovered_subitem = terrarianetservers_lv.HitTest(terrarianetservers_lv.PointToClient(System.Windows.Forms.Cursor.Position)).SubItem;
+            if (hovered_subitem != null)
             {
-                if (clicked_subitem.Tag != null)
+                if (hovered_subitem.Tag != null)
                 {
-                    if (clicked_subitem.Tag.ToString() == "URL")
+                    if (hovered_subitem.Tag.ToString() == "URL")
                     {
                         this.Cursor = System.Windows.Forms.Cursors.Hand;
-                        statusLabel1.Text = "Open '" + clicked_subitem.Text + "' in browser.";
+                        statusLabel1.Text = "Open '" + hovered_subitem.Text + "' in browser.";
                     }
-                    else if (clicked_subitem.Tag.ToString() == "Description")
+                    else if (hovered_subitem.Tag.ToString() == "Description")
                     {
-                        string tooltip = clicked_subitem.Text;
+                        string tooltip = hovered_subitem.Text;
                         tooltip = tooltip.Replace("<br>", "\n");
                         if (toolTip1.GetToolTip(terrarianetservers_lv) != tooltip)
                             toolTip1.SetToolTip(terrarianetservers_lv, tooltip);
